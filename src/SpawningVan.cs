@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+using Math = System.Math;
+
+// spawn of stuff;
+[Serializable]
+public class SpawningVan : MonoBehaviour
+{
+    public float SpawnDelay;
+
+    /// <summary>
+    /// Holds a Type, not a speed value.
+    /// </summary>
+    public Type speed;
+
+    public GameObject OBJ;
+
+    public float destructtime;
+
+    public SpawningVan()
+    {
+        SpawnDelay = 5;
+        speed = typeof(Vector2);
+    }
+
+    public virtual void AddTime()
+    {
+        // Places each copy at a fixed spot with no rotation.
+        GameObject enemy = (GameObject) GameObject.Instantiate(OBJ, new Vector2(-2.9f, 28.6f), Quaternion.identity);
+    }
+
+    public virtual void Awake()
+    {
+        // Schedules OBJ itself for destruction destructtime seconds after Awake.
+        GameObject.Destroy(OBJ, destructtime);
+    }
+
+    public virtual void Main()
+    {
+        // First spawn after 5 seconds, then one every SpawnDelay seconds, which defaults to 5.
+        InvokeRepeating("AddTime", 5, SpawnDelay);
+    }
+}
