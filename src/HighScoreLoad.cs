@@ -13,8 +13,8 @@ public class HighScoreLoad : MonoBehaviour
 
     public virtual void Awake()
     {
-        // A missing "HighScore" key reads as 0, so the text shows "HighScore: 0".
-        highscoretext.text = RuntimeServices.op_Addition("HighScore: ", PlayerPrefs.GetInt("HighScore", 0));
+        // Reads the key that the score scripts save, and shows 0 when nothing is stored yet.
+        highscoretext.text = RuntimeServices.op_Addition("HighScore: ", PlayerPrefs.GetInt("Score", 0));
     }
 
     public virtual void Main() {}
