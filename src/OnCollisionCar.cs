@@ -7,12 +7,13 @@ public class OnCollisionCar : MonoBehaviour
     public OnCollisionCar() {}
 
     /// <summary>
-    /// Only logs on a wall hit and does not call GameOver.
+    /// Logs a wall hit, then ends the run through GameOver.
     /// </summary>
     public virtual void OnCollisionEnter2D(Collision2D collision)
     {
         if (collision.gameObject.tag == "Wall") {
             print("Game Over");
+            GameOver();
         }
     }
 
