@@ -96,24 +96,19 @@ public class JobTests
         Assert.Equal(6, PlayerPrefs.GetInt("Score"));
     }
 
+    static Action GameOverOf<T>(Text text) where T : MonoBehaviour, new()
+    {
+        dynamic script = new GameObject().AddComponent<T>();
+        script.scoretext = text;
+        return () => script.GameOver();
+    }
+
     [Fact]
     public void GameOverKeepsOnlyABetterScoreAndRestarts()
     {
-        KeepsBest(text => {
-            AddScore script = new GameObject().AddComponent<AddScore>();
-            script.scoretext = text;
-            return script.GameOver;
-        }, "6", false);
-        KeepsBest(text => {
-            Score script = new GameObject().AddComponent<Score>();
-            script.scoretext = text;
-            return script.GameOver;
-        }, "", true);
-        KeepsBest(text => {
-            WallScoreKeeper script = new GameObject().AddComponent<WallScoreKeeper>();
-            script.scoretext = text;
-            return script.GameOver;
-        }, "6", true);
+        KeepsBest(GameOverOf<AddScore>, "6", false);
+        KeepsBest(GameOverOf<Score>, "", true);
+        KeepsBest(GameOverOf<WallScoreKeeper>, "6", true);
         KeepsBest(text => {
             GameObject car = new GameObject();
             GameObject wall = new GameObject { tag = "Wall" };
