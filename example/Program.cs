@@ -23,8 +23,10 @@ Application.levels["0"] = () => {
     foreach (dynamic spawner in spawners) {
         GameObject traffic = new GameObject { tag = "Traffic" };
         traffic.AddComponent<VelocityMover>().Velocity = new Vector2(0, -3);
+        // A prefab: the template stays outside the level; its copies drive for 3 s.
+        Engine.objects.Remove(traffic);
         spawner.OBJ = traffic;
-        spawner.destructtime = 1;
+        spawner.destructtime = 3;
     }
     ball = new GameObject();
     sphere = new GameObject();

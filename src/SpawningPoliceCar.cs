@@ -24,14 +24,9 @@ public class SpawningPoliceCar : MonoBehaviour
 
     public virtual void AddTime()
     {
-        // Places each copy at a fixed spot with no rotation.
+        // Places each copy at a fixed spot with no rotation, and destroys it destructtime seconds later.
         GameObject enemy = (GameObject) GameObject.Instantiate(OBJ, new Vector2(2.7f, 23.64f), Quaternion.identity);
-    }
-
-    public virtual void Awake()
-    {
-        // Schedules OBJ itself for destruction destructtime seconds after Awake.
-        GameObject.Destroy(OBJ, destructtime);
+        GameObject.Destroy(enemy, destructtime);
     }
 
     public virtual void Main()

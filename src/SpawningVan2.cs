@@ -25,14 +25,9 @@ public class SpawningVan2 : MonoBehaviour
 
     public virtual void AddTime()
     {
-        // Places each copy at a fixed spot with no rotation.
+        // Places each copy at a fixed spot with no rotation, and destroys it destructtime seconds later.
         GameObject enemy = (GameObject) GameObject.Instantiate(OBJ, new Vector2(-0.07f, 38.13f), Quaternion.identity);
-    }
-
-    public virtual void Awake()
-    {
-        // Schedules OBJ itself for destruction destructtime seconds after Awake.
-        GameObject.Destroy(OBJ, destructtime);
+        GameObject.Destroy(enemy, destructtime);
     }
 
     public virtual void Main()

@@ -193,19 +193,22 @@ public class JobTests
             spawners[5].SpawnDelay = 2.5f;
         });
         Func<Vector3[]> traffic = () => Engine.objects.Where(obj => obj.tag == "Traffic").Select(obj => obj.transform.position).ToArray();
-        Seconds(1.75f);
+        Seconds(4.75f);
+        // The templates stay, at the level's origin.
         Assert.Equal(6, traffic().Length);
-        Seconds(3);
-        Assert.Empty(traffic());
         Seconds(0.25f);
         Assert.Equal(new[] {
+            new Vector3(), new Vector3(), new Vector3(), new Vector3(), new Vector3(), new Vector3(),
             new Vector3(-0.08f, 15.5f, 0), new Vector3(-3, 43.44f, 0), new Vector3(2.7f, 23.64f, 0),
             new Vector3(-0.12f, 15, 0), new Vector3(-2.9f, 28.6f, 0), new Vector3(-0.07f, 38.13f, 0),
         }, traffic());
-        Seconds(2.5f);
+        // Each copy is gone destructtime seconds after it came.
+        Seconds(2);
+        Assert.Equal(6, traffic().Length);
+        Seconds(0.5f);
         Assert.Equal(7, traffic().Length);
         Seconds(2.5f);
-        Assert.Equal(13, traffic().Length);
+        Assert.Equal(12, traffic().Length);
     }
 
     [Fact]
