@@ -25,7 +25,7 @@ public class SpawningOrangeCar : MonoBehaviour
     public virtual void AddTime()
     {
         // Places each copy at a fixed spot with no rotation, and destroys it destructtime seconds later.
-        GameObject enemy = (GameObject) GameObject.Instantiate(OBJ, new Vector2(-0.08f, 15.5f), Quaternion.identity);
+        GameObject enemy = GameObject.Instantiate(OBJ, new Vector2(-0.08f, 15.5f), Quaternion.identity);
         GameObject.Destroy(enemy, destructtime);
     }
 

@@ -25,7 +25,7 @@ public class SpawningOrangeCar2 : MonoBehaviour
     public virtual void AddTime()
     {
         // Places each copy at a fixed spot with no rotation, and destroys it destructtime seconds later.
-        GameObject enemy = (GameObject) GameObject.Instantiate(OBJ, new Vector2(-3, 43.44f), Quaternion.identity);
+        GameObject enemy = GameObject.Instantiate(OBJ, new Vector2(-3, 43.44f), Quaternion.identity);
         GameObject.Destroy(enemy, destructtime);
     }
 

@@ -25,7 +25,7 @@ public class SpawningRoadDestruct : MonoBehaviour
     public virtual void AddTime()
     {
         // Places each copy at a fixed spot with no rotation, and destroys it destructtime seconds later.
-        GameObject enemy = (GameObject) GameObject.Instantiate(OBJ, new Vector2(-0.12f, 15), Quaternion.identity);
+        GameObject enemy = GameObject.Instantiate(OBJ, new Vector2(-0.12f, 15), Quaternion.identity);
         GameObject.Destroy(enemy, destructtime);
     }
 

@@ -26,7 +26,7 @@ public class SpawningVan : MonoBehaviour
     public virtual void AddTime()
     {
         // Places each copy at a fixed spot with no rotation, and destroys it destructtime seconds later.
-        GameObject enemy = (GameObject) GameObject.Instantiate(OBJ, new Vector2(-2.9f, 28.6f), Quaternion.identity);
+        GameObject enemy = GameObject.Instantiate(OBJ, new Vector2(-2.9f, 28.6f), Quaternion.identity);
         GameObject.Destroy(enemy, destructtime);
     }
 

@@ -26,7 +26,7 @@ public class SpawningVan2 : MonoBehaviour
     public virtual void AddTime()
     {
         // Places each copy at a fixed spot with no rotation, and destroys it destructtime seconds later.
-        GameObject enemy = (GameObject) GameObject.Instantiate(OBJ, new Vector2(-0.07f, 38.13f), Quaternion.identity);
+        GameObject enemy = GameObject.Instantiate(OBJ, new Vector2(-0.07f, 38.13f), Quaternion.identity);
         GameObject.Destroy(enemy, destructtime);
     }
 
